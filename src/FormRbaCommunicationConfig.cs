@@ -11,10 +11,7 @@ using System.Net.NetworkInformation;
 using System.Net;
 
 using RBA_SDK;
-using TDAProxy;
-using TDAProxy.Config;
-using TDAProxy.Device;
-using TDAProxy.Comm;
+using static RbaCommunicationConfiguration.TDAProxy.Config;
 
 namespace RbaCommunicationConfiguration
 {
@@ -26,7 +23,7 @@ namespace RbaCommunicationConfiguration
 	/// </summary>
 	public class FormRbaCommunicationConfig : Form
 	{
-		private TDAProxy.TDAProxy p = new TDAProxy.TDAProxy();
+		private TDAProxy p = new TDAProxy();
 
 		/// <summary>
 		/// InitializeCommunicationSettings applies this one value to the receive, send and connect
@@ -1140,6 +1137,7 @@ namespace RbaCommunicationConfiguration
 
 		private void pinpadLogger(string v)
 		{
+			traceLogger(v);
 		}
 
 		private void batterylevelHandler(int level, BATTERY_STATE btState, BATTERY_LEVEL_STATE btLevelState)
