@@ -24,6 +24,7 @@ namespace RbaCommunicationConfiguration
 			Controls.Add(textBoxXml);
 			Controls.Add(buttonClose);
 			AcceptButton = CancelButton = buttonClose;
+			ActiveControl = buttonClose;
 			Text = "TDA.XML";
 			ClientSize = new Size(520, 560);
 			StartPosition = FormStartPosition.CenterParent;
