@@ -1142,6 +1142,7 @@ namespace RbaCommunicationConfiguration
 
 		private void batterylevelHandler(int level, BATTERY_STATE btState, BATTERY_LEVEL_STATE btLevelState)
 		{
+			pinpadLogger("Battery level: " + level + ", state: " + btState + ", level state: " + btLevelState);
 		}
 
 		/// <summary>
@@ -1305,7 +1306,7 @@ namespace RbaCommunicationConfiguration
 
 						// At the moment, the data is returned from the RBA as digital signature information.  It MUST be converted to a normal
 						// image like below to be saved and used...
-						using (var bmp = new Bitmap(Application.StartupPath + @"\sig.bmp"))
+						using (var bmp = new Bitmap(Path.Combine(Application.StartupPath, "sig.bmp")))
 						{
 						}
 					}
