@@ -439,13 +439,14 @@ namespace RbaCommunicationConfiguration
 		/// <summary>
 		/// The designer attaches this handler to the new IP, subnet mask, gateway, DNS1 and DNS2
 		/// boxes, but not to textBoxIpAddress. Focus cannot leave any of those boxes, including
-		/// DNS2, until it holds a dotted quad. An empty box also blocks.
+		/// DNS2, until it holds a dotted quad. An empty box also blocks. A disabled box is not
+		/// checked: Mono validates every child, focused or not, when the window closes.
 		/// </summary>
 		private void textBoxIpAddress_Validating(object sender, CancelEventArgs e)
 		{
 			TextBox tb = sender as TextBox;
 
-			if (tb != null && !IsIPv4AddressString(tb.Text))
+			if (tb != null && tb.Enabled && !IsIPv4AddressString(tb.Text))
 			{
 				MessageBox.Show("Please enter a valid IP(v4) Address", "Invalid IP Address", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				e.Cancel = true;
