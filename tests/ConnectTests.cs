@@ -80,7 +80,7 @@ namespace RbaCommunicationConfiguration.Tests
 			{
 				d.ConnectEthernet("192.0.2.10", "12001");
 				string xml = null;
-				FormDriver.WhenShown(f =>
+				using (FormDriver.WhenShown(f =>
 				{
 					if (!(f is FormCurrentTdaXml))
 					{
@@ -89,14 +89,15 @@ namespace RbaCommunicationConfiguration.Tests
 					xml = FormDriver.AllText(f);
 					f.Close();
 					return true;
-				});
-
-				d.Get<RadioButton>("radioButtonEthernet").Checked = true;
-				Assert.Equal("192.0.2.10", d.Get<TextBox>("textBoxNewIpAddress").Text);
-				Assert.Equal("12001", d.Get<TextBox>("textBoxNewPortNumber").Text);
-				Assert.True(d.Get<Panel>("panelNewEthernetSettings").Enabled);
-				Assert.False(d.Get<Panel>("panelNewSerialSettings").Enabled);
-				d.Call("linkLabelShowTdaXml_LinkClicked", d.Form, null);
+				}))
+				{
+					d.Get<RadioButton>("radioButtonEthernet").Checked = true;
+					Assert.Equal("192.0.2.10", d.Get<TextBox>("textBoxNewIpAddress").Text);
+					Assert.Equal("12001", d.Get<TextBox>("textBoxNewPortNumber").Text);
+					Assert.True(d.Get<Panel>("panelNewEthernetSettings").Enabled);
+					Assert.False(d.Get<Panel>("panelNewSerialSettings").Enabled);
+					d.Call("linkLabelShowTdaXml_LinkClicked", d.Form, null);
+				}
 
 				Assert.Contains("<Item name=\"COMMTYPE\" value=\"Ethernet\" />", xml);
 				Assert.Contains("<Item name=\"IPADDRESS\" value=\"192.0.2.10\" />", xml);

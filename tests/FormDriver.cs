@@ -122,9 +122,9 @@ namespace RbaCommunicationConfiguration.Tests
 
 		/// <summary>
 		/// Acts on the next windows that open (message boxes, dialogs) in order, as a user would,
-		/// from a timer on the window's own thread.
+		/// from a timer on the window's own thread. Disposing it stops acting.
 		/// </summary>
-		public static void WhenShown(params Func<Form, bool>[] actions)
+		public static IDisposable WhenShown(params Func<Form, bool>[] actions)
 		{
 			var pending = new Queue<Func<Form, bool>>(actions);
 			var seen = new HashSet<Form>();
@@ -145,6 +145,7 @@ namespace RbaCommunicationConfiguration.Tests
 				}
 			};
 			timer.Start();
+			return timer;
 		}
 
 		/// <summary>
