@@ -692,7 +692,7 @@ namespace RbaCommunicationConfiguration
 		private void InitializeCommunicationSettings()
 		{
 			// Optional calls:  If these are not configured, the RPE library will use default values
-			RBA_API.batterylevelHandler += batterylevelHandler;
+			RBA_API.batterylevelHandler = batterylevelHandler;
 			// Both battery settings apply on every connect attempt, since this method runs before
 			// each Connect.
 			RBA_API.SetBatteryNotifyThreshold(30);

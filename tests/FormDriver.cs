@@ -180,8 +180,6 @@ namespace RbaCommunicationConfiguration.Tests
 		{
 			Form.Close();
 			Form.Dispose();
-			// Each connect adds the form's battery handler; a closed form's would stay in the chain.
-			RBA_SDK.RBA_API.batterylevelHandler = null;
 			Pump();
 			Environment.SetEnvironmentVariable("RBA_PAD_DIR", null);
 			Directory.Delete(PadFolder, true);

@@ -125,16 +125,23 @@ namespace RbaCommunicationConfiguration.Tests
 		}
 
 		[Fact]
-		public void PosCommunicationIsApprovedAndBatteryIsLogged()
+		public void PosCommunicationIsApprovedAndBatteryIsLoggedOnce()
 		{
-			using (var d = Connected())
+			using (var d = new FormDriver())
 			{
+				// An empty address leaves the form not connected; each attempt registers the handler.
+				d.ConnectEthernet("");
+				d.ConnectEthernet();
 				string log = d.Deliver("IN_50_POS_COMMUNICATION\nP50_REQ_PIN_PAD_SERIAL_NUM=SN77\nP50_REQ_POS_TRANSACTION_NUM=T42\nP50_REQ_TRANSACTION_AMOUNT=1000\n", "50. response sent!");
 				Assert.Contains("ProcessMessage OUT_50_POS_COMMUNICATION P50_RES_PIN_PAD_SERIAL_NUM=SN77 P50_RES_POS_TRANS_NUM=T42 P50_RES_TRANSACTION_STATUS=AA"
 					+ " P50_RES_RESPONSE_TEXT=Approved P50_RES_HOST_APPROVAL_CODE=100001 P50_RES_TRANSMISSION_DATE_TIME=" + DateTime.Now.ToString("yyMMdd"), log);
 				Assert.Contains("P50_REQ_TRANSACTION_AMOUNT: 1000", log);
 
-				d.Deliver("BATTERY 25 DISCHARGING LOW\n", "Battery level: 25, state: DISCHARGING, level state: LOW");
+				d.Click("buttonDisconnect_Click");
+				d.ConnectEthernet();
+				const string battery = "Battery level: 25, state: DISCHARGING, level state: LOW";
+				d.Deliver("BATTERY 25 DISCHARGING LOW\n", battery);
+				Assert.Single(d.Log().Split('\n'), l => l.TrimEnd('\r') == battery);
 			}
 		}
 
