@@ -101,7 +101,7 @@ namespace RbaCommunicationConfiguration.Tests
 			{
 				string log = d.Deliver("IN_102_RDTAG\nTAG 9F02=000000001000\nTAG 84=A0000000031010\n", "TAG ID = 84 Tag Param Length = 7 TagData = A0000000031010");
 				Assert.Contains("TAG ID = 9F02 Tag Param Length = 6 TagData = 000000001000", log);
-				Assert.Contains("ResetParam P_ALL_PARAMS", log);
+				FormDriver.WaitFor(() => d.Log().Contains("ResetParam P_ALL_PARAMS"));
 			}
 		}
 
