@@ -1278,17 +1278,18 @@ namespace RbaCommunicationConfiguration
 						RBA_API.ProcessMessage(MESSAGE_ID.OUT_29_EMV_IC_DATA);
 						pinpadLogger("P29_RES_VARIABLE_ID: " + RBA_API.GetParam(PARAMETER_ID.P29_RES_VARIABLE_ID));
 						pinpadLogger("P29_RES_STATUS: " + RBA_API.GetParam(PARAMETER_ID.P29_RES_STATUS));
-						// Convert.ToInt32 throws on non-numeric text, including an empty string. A
-						// value of 0 skips the loop.
-						int i = Convert.ToInt32(RBA_API.GetParam(PARAMETER_ID.P29_RES_VARIABLE_DATA));
+						// Non-numeric text, including an empty string from a failed query, gives 0,
+						// which skips the loop.
+						int i;
+						Int32.TryParse(RBA_API.GetParam(PARAMETER_ID.P29_RES_VARIABLE_DATA), out i);
 						pinpadLogger("P29_RES_VARIABLE_DATA: " + i);
 
 						// Get signature data...
 						for (int c = 0; c < i; c++)
 						{
-							// The id is "00070" followed by the decimal index. c=3 gives "000703",
-							// and from c=10 on the id has seven characters, for example "0007010".
-							String varid = "00070" + Convert.ToString(c);
+							// The id is "0007" followed by the index as two decimal digits. c=3 gives
+							// "000703" and c=10 gives "000710".
+							String varid = "0007" + c.ToString("00");
 
 							RBA_API.SetParam(PARAMETER_ID.P29_REQ_VARIABLE_ID, varid);
 							RBA_API.ProcessMessage(MESSAGE_ID.OUT_29_EMV_IC_DATA);
