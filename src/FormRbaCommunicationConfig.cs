@@ -1400,15 +1400,17 @@ namespace RbaCommunicationConfiguration
 
 					break;
 				case RBA_SDK.MESSAGE_ID.IN_87_CARD_DATA:
-					// Any exception in this case, including Remove on an empty card data string,
-					// is shown in a message box and the case ends.
+					// Any exception in this case is shown in a message box and the case ends.
 					try
 					{
 						// P87_RES_CARD_DATA is blank for certain payment types.  Call GetTagParam() to get the necessary tag data instead...
 						String cardData = RBA_API.GetParam(PARAMETER_ID.P87_RES_CARD_DATA);
 
-						// Trim special character needed to be ascii compliant.
-						cardData = cardData.Remove(0, 1);
+						// Trim special character needed to be ascii compliant. Blank card data has none.
+						if (cardData.Length > 0)
+						{
+							cardData = cardData.Remove(0, 1);
+						}
 
 						String CardSource = RBA_API.GetParam(PARAMETER_ID.P87_RES_CARD_SOURCE);
 
