@@ -730,7 +730,8 @@ namespace RbaCommunicationConfiguration
 
 			// Connect synchronously, as the remainder of the application requires the PinPad to be connected
 
-			if (ExecuteConnect(communicationSettings).Result == RBA_SDK.ERROR_ID.E_RBA_INTEFACE_OK)
+			connectResult = ExecuteConnect(communicationSettings).Result;
+			if (connectResult == RBA_SDK.ERROR_ID.E_RBA_INTEFACE_OK)
 			{
 				pinpadLogger("Connect call successful");
 				PostSuccessfulConnect();
