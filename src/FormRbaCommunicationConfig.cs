@@ -2615,10 +2615,9 @@ namespace RbaCommunicationConfiguration
 			if (logWindow == null)
 			{
 				logWindow = new FormLogWindow(Path.Combine(Application.StartupPath, "RBA.log"));
+				logWindow.VisibleChanged += LogWindow_VisibleChanged;
+				logWindow.FormClosed += LogWindow_FormClosed;
 			}
-
-			logWindow.VisibleChanged += LogWindow_VisibleChanged;
-			logWindow.FormClosed += LogWindow_FormClosed;
 
 			// The link toggles the window: a visible window is hidden, and a hidden one is shown
 			// as owned by this form.
