@@ -44,6 +44,7 @@ namespace RbaCommunicationConfiguration
 		ProcessSpinner ps;
 
 		FormLogWindow logWindow;
+		Font stateBoldFont;
 
 		public FormRbaCommunicationConfig()
 		{
@@ -1084,8 +1085,8 @@ namespace RbaCommunicationConfiguration
 
 		/// <summary>
 		/// Font and colour are taken from labelState on every call, so bold or colour from an
-		/// earlier call does not carry over. isError forces bold and red and takes precedence over
-		/// isGreen.
+		/// earlier call does not carry over; the bold font is made from it once and reused.
+		/// isError forces bold and red and takes precedence over isGreen.
 		/// </summary>
 		private void SetStateText(string text, bool bold = false, bool isError = false, bool isGreen = false)
 		{
@@ -1094,7 +1095,7 @@ namespace RbaCommunicationConfiguration
 
 			if (bold || isError)
 			{
-				stateFont = new Font(stateFont, FontStyle.Bold);
+				stateFont = stateBoldFont ?? (stateBoldFont = new Font(stateFont, FontStyle.Bold));
 			}
 
 			if (isError)
