@@ -1092,7 +1092,7 @@ namespace RbaCommunicationConfiguration
             {
                 private AddressValues address;
 
-                private AddressValues Address
+                public AddressValues Address
                 {
                     get
                     {
