@@ -366,8 +366,6 @@ namespace RbaCommunicationConfiguration
 				textBoxNewPortNumber.Text = textBoxPortNumber.Text;
 			}
 
-			var nics = NetworkInterface.GetAllNetworkInterfaces();
-
 			try
 			{
 				// First, try ethernet
@@ -565,16 +563,16 @@ namespace RbaCommunicationConfiguration
 			lock (this)
 			{
 				// File write process settings
-				rc = (RBA_SDK.ERROR_ID)RBA_API.SetParam(PARAMETER_ID.P62_REQ_RECORD_TYPE, "0");
-				rc = (RBA_SDK.ERROR_ID)RBA_API.SetParam(PARAMETER_ID.P62_REQ_ENCODING_FORMAT, "8");
-				rc = (RBA_SDK.ERROR_ID)RBA_API.SetParam(PARAMETER_ID.P62_REQ_UNPACK_FLAG, "1");
-				rc = (RBA_SDK.ERROR_ID)RBA_API.SetParam(PARAMETER_ID.P62_REQ_FAST_DOWNLOAD, "0");
-				rc = (RBA_SDK.ERROR_ID)RBA_API.SetParam(PARAMETER_ID.P62_REQ_OS_FILE_NAME, tdaFileName);
-				rc = (RBA_SDK.ERROR_ID)RBA_API.SetParam(PARAMETER_ID.P62_REQ_FILE_NAME, "TDA.XML");
+				rc = RBA_API.SetParam(PARAMETER_ID.P62_REQ_RECORD_TYPE, "0");
+				rc = RBA_API.SetParam(PARAMETER_ID.P62_REQ_ENCODING_FORMAT, "8");
+				rc = RBA_API.SetParam(PARAMETER_ID.P62_REQ_UNPACK_FLAG, "1");
+				rc = RBA_API.SetParam(PARAMETER_ID.P62_REQ_FAST_DOWNLOAD, "0");
+				rc = RBA_API.SetParam(PARAMETER_ID.P62_REQ_OS_FILE_NAME, tdaFileName);
+				rc = RBA_API.SetParam(PARAMETER_ID.P62_REQ_FILE_NAME, "TDA.XML");
 				
 				// The wait cursor covers only the blocking file write message.
 				this.Cursor = Cursors.WaitCursor;
-				rc = (RBA_SDK.ERROR_ID)RBA_API.ProcessMessage(MESSAGE_ID.OUT_62_FILE_WRITE);
+				rc = RBA_API.ProcessMessage(MESSAGE_ID.OUT_62_FILE_WRITE);
 				this.Cursor = Cursors.Default;
 			}
 			// The device status is read after the lock is released. An empty string means no
@@ -626,7 +624,7 @@ namespace RbaCommunicationConfiguration
 				// form but does not call Disconnect or Shutdown on the SDK.
 				if (MessageBox.Show("The new settings will not take effect until the device is rebooted." + Environment.NewLine + "Do you want to reboot the device now?", "Restart Required", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
-					rc = (RBA_SDK.ERROR_ID)RBA_API.ProcessMessage(MESSAGE_ID.IN_97_RESET);
+					rc = RBA_API.ProcessMessage(MESSAGE_ID.IN_97_RESET);
 					ResetForDisconnectedState();
 				}
 			}
@@ -648,7 +646,7 @@ namespace RbaCommunicationConfiguration
 		{
 			try
 			{
-				RBA_SDK.ERROR_ID err = (RBA_SDK.ERROR_ID)RBA_API.Initialize();
+				RBA_SDK.ERROR_ID err = RBA_API.Initialize();
 				if (err == ERROR_ID.E_RBA_INTEFACE_OK)
 				{
 					String mversion = RBA_API.GetVersion();
@@ -710,7 +708,6 @@ namespace RbaCommunicationConfiguration
 
 		private async Task<RBA_SDK.ERROR_ID> ExecuteConnect(RBA_SDK.SETTINGS_COMMUNICATION c)
 		{
-			var task = new Task<RBA_SDK.ERROR_ID>(() => RBA_API.Connect(c));
 			// Connect blocks on .Result. ConfigureAwait(false) lets this continuation finish on a
 			// pool thread instead of waiting for the blocked UI thread, which would otherwise
 			// deadlock.
@@ -1579,7 +1576,6 @@ namespace RbaCommunicationConfiguration
 				case RBA_SDK.MESSAGE_ID.IN_106_DUKPT_CAPABILITIES:
 					String errorid106 = RBA_API.GetParam(PARAMETER_ID.P106_RES_ERROR_ID);
 					byte[] Tag106Data = new byte[1];
-					byte[] Tag106TLVData = new byte[1];
 
 					if (errorid106 == "E")
 					{
