@@ -44,7 +44,7 @@ namespace RbaCommunicationConfiguration
 			return typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static)
 				.OrderBy(f => f.MetadataToken)
 				.Select(f => (T)f.GetValue(null))
-				.Select(v => new KeyValuePair<T, string>(v, ((Enum)v).GetAttribute<DisplayAttribute>()?.Text ?? ((Enum)v).GetTdaValue()))
+				.Select(v => new KeyValuePair<T, string>(v, v.GetAttribute<DisplayAttribute>()?.Text ?? v.GetTdaValue()))
 				.ToList();
 		}
 	}

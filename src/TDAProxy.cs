@@ -401,9 +401,7 @@ namespace RbaCommunicationConfiguration
                     return;
 
                 xw.WriteStartElement("Configuration");
-                // Casting to Enum selects the GetTdaValue defined for Enum. The same pattern is
-                // used for every enum setting in this file.
-                TDAProxy.WriteTdaXmlItem(xw, "DOWNLOADTYPE", ((Enum)DownloadType).GetTdaValue());
+                TDAProxy.WriteTdaXmlItem(xw, "DOWNLOADTYPE", DownloadType.GetTdaValue());
                 // Integers are written with ToString(), so the default 0 becomes "0".
                 TDAProxy.WriteTdaXmlItem(xw, "EFTDOWNLOAD", EftDownload.ToString());
                 TDAProxy.WriteTdaXmlItem(xw, "EFTERROR", EftError.ToString());
@@ -414,7 +412,7 @@ namespace RbaCommunicationConfiguration
                 // property does not change the file.
                 TDAProxy.WriteTdaXmlItem(xw, "MANUFACTUREID", ManufacturerId);
                 TDAProxy.WriteTdaXmlItem(xw, "PRODUCTID", ProductId);
-                TDAProxy.WriteTdaXmlItem(xw, "COMMTYPE", ((Enum)CommunicationType).GetTdaValue());
+                TDAProxy.WriteTdaXmlItem(xw, "COMMTYPE", CommunicationType.GetTdaValue());
                 xw.WriteEndElement();
             }
         }
@@ -1075,12 +1073,12 @@ namespace RbaCommunicationConfiguration
                         return;
 
                     xw.WriteStartElement("Serial");
-                    TDAProxy.WriteTdaXmlItem(xw, "BAUDRATE", ((Enum)BaudRate).GetTdaValue());
-                    TDAProxy.WriteTdaXmlItem(xw, "STOPBIT", ((Enum)StopBits).GetTdaValue());
+                    TDAProxy.WriteTdaXmlItem(xw, "BAUDRATE", BaudRate.GetTdaValue());
+                    TDAProxy.WriteTdaXmlItem(xw, "STOPBIT", StopBits.GetTdaValue());
                     // The data bit count is written under the key BITSPERBYTE.
-                    TDAProxy.WriteTdaXmlItem(xw, "BITSPERBYTE", ((Enum)DataBits).GetTdaValue());
-                    TDAProxy.WriteTdaXmlItem(xw, "PARITY", ((Enum)Parity).GetTdaValue());
-                    TDAProxy.WriteTdaXmlItem(xw, "FLOWCONTROL", ((Enum)FlowControl).GetTdaValue());
+                    TDAProxy.WriteTdaXmlItem(xw, "BITSPERBYTE", DataBits.GetTdaValue());
+                    TDAProxy.WriteTdaXmlItem(xw, "PARITY", Parity.GetTdaValue());
+                    TDAProxy.WriteTdaXmlItem(xw, "FLOWCONTROL", FlowControl.GetTdaValue());
                     xw.WriteEndElement();
                 }
             }
@@ -1170,7 +1168,7 @@ namespace RbaCommunicationConfiguration
                         return;
 
                     xw.WriteStartElement("Tailgate");
-                    TDAProxy.WriteTdaXmlItem(xw, "TGADDRESS", ((Enum)Address).GetTdaValue());
+                    TDAProxy.WriteTdaXmlItem(xw, "TGADDRESS", Address.GetTdaValue());
 
                     xw.WriteEndElement();
                 }
