@@ -23,7 +23,7 @@ namespace RbaCommunicationConfiguration
 	/// </summary>
 	public class FormRbaCommunicationConfig : Form
 	{
-		private TDAProxy p = new TDAProxy();
+		private TDAProxy tdaProxy = new TDAProxy();
 
 		/// <summary>
 		/// InitializeCommunicationSettings applies this one value to the receive, send and connect
@@ -78,34 +78,34 @@ namespace RbaCommunicationConfiguration
 			// This binding is added after ValueMember is set, so SelectedValue refers to the key.
 			// OnPropertyChanged pushes every selection change, including ones made in code,
 			// straight to the bound property instead of waiting for focus to leave.
-			comboBoxNewBaudRate.DataBindings.Add("SelectedValue", p.Communication.Serial, "BaudRate", false, DataSourceUpdateMode.OnPropertyChanged);
+			comboBoxNewBaudRate.DataBindings.Add("SelectedValue", tdaProxy.Communication.Serial, "BaudRate", false, DataSourceUpdateMode.OnPropertyChanged);
 			comboBoxNewDataBits.DataSource = EnumList.Of<TDAProxy.Comm.SerialSettings.DataBitsValues>();
 			comboBoxNewDataBits.DisplayMember = "Value";
 			comboBoxNewDataBits.ValueMember = "Key";
-			comboBoxNewDataBits.DataBindings.Add("SelectedValue", p.Communication.Serial, "DataBits", false, DataSourceUpdateMode.OnPropertyChanged);
+			comboBoxNewDataBits.DataBindings.Add("SelectedValue", tdaProxy.Communication.Serial, "DataBits", false, DataSourceUpdateMode.OnPropertyChanged);
 			comboBoxNewFlowControl.DataSource = EnumList.Of<TDAProxy.Comm.SerialSettings.FlowControlValues>();
 			comboBoxNewFlowControl.DisplayMember = "Value";
 			comboBoxNewFlowControl.ValueMember = "Key";
-			comboBoxNewFlowControl.DataBindings.Add("SelectedValue", p.Communication.Serial, "FlowControl", false, DataSourceUpdateMode.OnPropertyChanged);
+			comboBoxNewFlowControl.DataBindings.Add("SelectedValue", tdaProxy.Communication.Serial, "FlowControl", false, DataSourceUpdateMode.OnPropertyChanged);
 			comboBoxNewParity.DataSource = EnumList.Of<TDAProxy.Comm.SerialSettings.ParityValues>();
 			comboBoxNewParity.DisplayMember = "Value";
 			comboBoxNewParity.ValueMember = "Key";
-			comboBoxNewParity.DataBindings.Add("SelectedValue", p.Communication.Serial, "Parity", false, DataSourceUpdateMode.OnPropertyChanged);
+			comboBoxNewParity.DataBindings.Add("SelectedValue", tdaProxy.Communication.Serial, "Parity", false, DataSourceUpdateMode.OnPropertyChanged);
 			comboBoxNewStopBits.DataSource = EnumList.Of<TDAProxy.Comm.SerialSettings.StopBitsValues>();
 			comboBoxNewStopBits.DisplayMember = "Value";
 			comboBoxNewStopBits.ValueMember = "Key";
-			comboBoxNewStopBits.DataBindings.Add("SelectedValue", p.Communication.Serial, "StopBits", false, DataSourceUpdateMode.OnPropertyChanged);
+			comboBoxNewStopBits.DataBindings.Add("SelectedValue", tdaProxy.Communication.Serial, "StopBits", false, DataSourceUpdateMode.OnPropertyChanged);
 
 			// Ethernet Settings
-			textBoxNewIpAddress.DataBindings.Add("Text", p.Communication.Ethernet, "IpAddress", false, DataSourceUpdateMode.OnPropertyChanged);
+			textBoxNewIpAddress.DataBindings.Add("Text", tdaProxy.Communication.Ethernet, "IpAddress", false, DataSourceUpdateMode.OnPropertyChanged);
 			// The port is bound through Text. textBoxNewPortNumber_Validating keeps focus in the
 			// box until the text passes Int32.TryParse, so text that will not parse cannot be left
 			// in it.
-			textBoxNewPortNumber.DataBindings.Add("Text", p.Communication.Ethernet, "IpPort", false, DataSourceUpdateMode.OnPropertyChanged);
-			textBoxNewSubnetMask.DataBindings.Add("Text", p.Communication.Ethernet, "SubnetMask", false, DataSourceUpdateMode.OnPropertyChanged);
-			textBoxNewGateway.DataBindings.Add("Text", p.Communication.Ethernet, "Gateway", false, DataSourceUpdateMode.OnPropertyChanged);
-			textBoxNewDns1.DataBindings.Add("Text", p.Communication.Ethernet, "Dns1", false, DataSourceUpdateMode.OnPropertyChanged);
-			textBoxNewDns2.DataBindings.Add("Text", p.Communication.Ethernet, "Dns2", false, DataSourceUpdateMode.OnPropertyChanged);
+			textBoxNewPortNumber.DataBindings.Add("Text", tdaProxy.Communication.Ethernet, "IpPort", false, DataSourceUpdateMode.OnPropertyChanged);
+			textBoxNewSubnetMask.DataBindings.Add("Text", tdaProxy.Communication.Ethernet, "SubnetMask", false, DataSourceUpdateMode.OnPropertyChanged);
+			textBoxNewGateway.DataBindings.Add("Text", tdaProxy.Communication.Ethernet, "Gateway", false, DataSourceUpdateMode.OnPropertyChanged);
+			textBoxNewDns1.DataBindings.Add("Text", tdaProxy.Communication.Ethernet, "Dns1", false, DataSourceUpdateMode.OnPropertyChanged);
+			textBoxNewDns2.DataBindings.Add("Text", tdaProxy.Communication.Ethernet, "Dns2", false, DataSourceUpdateMode.OnPropertyChanged);
 
 			// Default connection method to nothing; disables, highlights group for this method
 			radioButtonSerial.Checked = false;
@@ -294,7 +294,7 @@ namespace RbaCommunicationConfiguration
 		{
 			if ((sender as RadioButton).Checked)
 			{
-				p.Configuration.CommunicationType = CommunicationTypeValues.Ethernet;
+				tdaProxy.Configuration.CommunicationType = CommunicationTypeValues.Ethernet;
 
 				panelNewSerialSettings.Enabled = false;
 
@@ -317,7 +317,7 @@ namespace RbaCommunicationConfiguration
 			{
 				// Choosing serial records the type as USB_CDC. The update step tests only for
 				// Ethernet, so every other type takes the non-Ethernet path there.
-				p.Configuration.CommunicationType = CommunicationTypeValues.USB_CDC;
+				tdaProxy.Configuration.CommunicationType = CommunicationTypeValues.USB_CDC;
 
 				panelNewSerialSettings.Enabled = true;
 
@@ -485,7 +485,7 @@ namespace RbaCommunicationConfiguration
 		private void linkLabelShowTdaXml_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			// Show TDA.XML popup window for current refdata
-			using (var dialog = new FormCurrentTdaXml(p))
+			using (var dialog = new FormCurrentTdaXml(tdaProxy))
 			{
 				// The dialog is modal, and the using block disposes it when it closes.
 				dialog.ShowDialog(this);
@@ -513,10 +513,10 @@ namespace RbaCommunicationConfiguration
 
 			SetStateText("Updating...");
 
-			if(p.Configuration.CommunicationType.Equals(CommunicationTypeValues.Ethernet))
+			if(tdaProxy.Configuration.CommunicationType.Equals(CommunicationTypeValues.Ethernet))
 			{
 				// Device will be restarted if CommunicationType = Ethernet; this prevents the .NET app from trying to send the 27 command THEN restart infinitely
-				p.Communication.Ethernet.UseTeliumManagerSettings = false;
+				tdaProxy.Communication.Ethernet.UseTeliumManagerSettings = false;
 			}
 
 			string sTempPath= System.IO.Path.GetTempPath();
@@ -554,7 +554,7 @@ namespace RbaCommunicationConfiguration
 
 			// The file holds the XML of the current settings, which the new-value bindings keep up
 			// to date as the user edits.
-			File.WriteAllText(tdaFileName, p.ToXml());
+			File.WriteAllText(tdaFileName, tdaProxy.ToXml());
 
 			RBA_SDK.ERROR_ID rc = RBA_SDK.ERROR_ID.E_RBA_INVALID_PARAMETERS;
 			// This is the same lock that traceLogger takes, so log calls made while the file write
@@ -900,9 +900,9 @@ namespace RbaCommunicationConfiguration
 		/// </summary>
 		private void ResetForDisconnectedState()
 		{
-			if (p != null)
+			if (tdaProxy != null)
 			{
-				p.SetDefaultValues();
+				tdaProxy.SetDefaultValues();
 			}
 
 			if (groupBoxSerial.InvokeRequired)
@@ -1268,7 +1268,7 @@ namespace RbaCommunicationConfiguration
 					break;
 				case RBA_SDK.MESSAGE_ID.IN_20_SIGNATURE_DATA:
 					String resultKey = "";
-					String repy = "";
+					String reply = "";
 					String result20 = RBA_API.GetParam(PARAMETER_ID.P20_RES_STATUS);
 					pinpadLogger("P20_RES_STATUS: " + result20);
 					if (result20 == "0")
@@ -1279,12 +1279,12 @@ namespace RbaCommunicationConfiguration
 						pinpadLogger("P29_RES_STATUS: " + RBA_API.GetParam(PARAMETER_ID.P29_RES_STATUS));
 						// Non-numeric text, including an empty string from a failed query, gives 0,
 						// which skips the loop.
-						int i;
-						Int32.TryParse(RBA_API.GetParam(PARAMETER_ID.P29_RES_VARIABLE_DATA), out i);
-						pinpadLogger("P29_RES_VARIABLE_DATA: " + i);
+						int blockCount;
+						Int32.TryParse(RBA_API.GetParam(PARAMETER_ID.P29_RES_VARIABLE_DATA), out blockCount);
+						pinpadLogger("P29_RES_VARIABLE_DATA: " + blockCount);
 
 						// Get signature data...
-						for (int c = 0; c < i; c++)
+						for (int c = 0; c < blockCount; c++)
 						{
 							// The id is "0007" followed by the index as two decimal digits. c=3 gives
 							// "000703" and c=10 gives "000710".
@@ -1293,17 +1293,17 @@ namespace RbaCommunicationConfiguration
 							RBA_API.SetParam(PARAMETER_ID.P29_REQ_VARIABLE_ID, varid);
 							RBA_API.ProcessMessage(MESSAGE_ID.OUT_29_EMV_IC_DATA);
 							resultKey = RBA_API.GetParam(PARAMETER_ID.P29_RES_VARIABLE_DATA);
-							repy += resultKey;
+							reply += resultKey;
 							pinpadLogger("P29_RES_VARIABLE_DATA for " + varid + ":" + Environment.NewLine + resultKey);
 						}
 
-						if (repy == string.Empty)
+						if (reply == string.Empty)
 						{
 							pinpadLogger("No signature data received");
 							break;
 						}
 
-						var bytes = System.Text.Encoding.ASCII.GetBytes(repy);
+						var bytes = System.Text.Encoding.ASCII.GetBytes(reply);
 
 						// At the moment, the data is returned from the RBA as digital signature information.  It MUST be converted to a normal
 						// image like below to be saved and used...
@@ -1493,9 +1493,9 @@ namespace RbaCommunicationConfiguration
 					while (true)
 					{
 						
-						int tagparnLen = RBA_API.GetTagParamLen(msgID);
+						int tagParamLen = RBA_API.GetTagParamLen(msgID);
 						
-						if (tagparnLen <= 0)
+						if (tagParamLen <= 0)
 						{
 							break;
 						}
@@ -1505,7 +1505,7 @@ namespace RbaCommunicationConfiguration
 						tagpar = RBA_API.GetTagParam(msgID, ref Tag102Data);
 
 						// The tag id is logged in hexadecimal, so 0x84 prints as "84".
-						pinpadLogger("TAG ID = " + tagpar.ToString("X") + " Tag Param Length = " + tagparnLen + " TagData = " + Tag102Data.ByteArrayToString());
+						pinpadLogger("TAG ID = " + tagpar.ToString("X") + " Tag Param Length = " + tagParamLen + " TagData = " + Tag102Data.ByteArrayToString());
 					}
 
 					// Clears every parameter after the tags are drained, so nothing from this
@@ -1525,9 +1525,9 @@ namespace RbaCommunicationConfiguration
 					while (true)
 					{
 
-						int tagparnLen = RBA_API.GetTagParamLen(msgID);
+						int tagParamLen = RBA_API.GetTagParamLen(msgID);
 
-						if (tagparnLen <= 0)
+						if (tagParamLen <= 0)
 						{
 							break;
 						}
@@ -1536,7 +1536,7 @@ namespace RbaCommunicationConfiguration
 
 						tagpar = RBA_API.GetTagParam(msgID, ref Tag103Data);
 
-						pinpadLogger("TAG ID = " + tagpar.ToString("X") + " Tag Param Length = " + tagparnLen + " TagData = " + Tag103Data.ByteArrayToString());
+						pinpadLogger("TAG ID = " + tagpar.ToString("X") + " Tag Param Length = " + tagParamLen + " TagData = " + Tag103Data.ByteArrayToString());
 					}
 
 					RBA_API.ResetParam(PARAMETER_ID.P_ALL_PARAMS);
@@ -1555,9 +1555,9 @@ namespace RbaCommunicationConfiguration
 					while (true)
 					{
 
-						int tagparnLen = RBA_API.GetTagParamLen(msgID);
+						int tagParamLen = RBA_API.GetTagParamLen(msgID);
 
-						if (tagparnLen <= 0)
+						if (tagParamLen <= 0)
 						{
 							break;
 						}
@@ -1566,7 +1566,7 @@ namespace RbaCommunicationConfiguration
 
 						tagpar = RBA_API.GetTagParam(msgID, ref Tag105Data);
 
-						pinpadLogger("TAG ID = " + tagpar.ToString("X") + " Tag Param Length = " + tagparnLen + " TagData = " + Tag105Data.ByteArrayToString());
+						pinpadLogger("TAG ID = " + tagpar.ToString("X") + " Tag Param Length = " + tagParamLen + " TagData = " + Tag105Data.ByteArrayToString());
 					}
 
 					RBA_API.ResetParam(PARAMETER_ID.P_ALL_PARAMS);
@@ -1585,9 +1585,9 @@ namespace RbaCommunicationConfiguration
 					while (true)
 					{
 
-						int tagparnLen = RBA_API.GetTagParamLen(msgID);
+						int tagParamLen = RBA_API.GetTagParamLen(msgID);
 
-						if (tagparnLen <= 0)
+						if (tagParamLen <= 0)
 						{
 							break;
 						}
@@ -1595,7 +1595,7 @@ namespace RbaCommunicationConfiguration
 
 						tagpar = RBA_API.GetTagParam(msgID, ref Tag106Data);
 
-						pinpadLogger("TAG ID = " + tagpar.ToString("X") + " Tag Param Length = " + tagparnLen + " TagData = " + Tag106Data.ByteArrayToString());
+						pinpadLogger("TAG ID = " + tagpar.ToString("X") + " Tag Param Length = " + tagParamLen + " TagData = " + Tag106Data.ByteArrayToString());
 
 						if (tagpar == 0x84)
 						{

@@ -106,8 +106,8 @@ namespace RbaCommunicationConfiguration.Tests
 				d.Get<ComboBox>("comboBoxBaudRate").SelectedValue = TDAProxy.Comm.SerialSettings.BaudRateValues.br38400;
 				d.Get<RadioButton>("radioButtonSerial").Checked = true;
 				Assert.Equal(TDAProxy.Comm.SerialSettings.BaudRateValues.br38400, d.Get<ComboBox>("comboBoxNewBaudRate").SelectedValue);
-				Assert.Equal(TDAProxy.Config.CommunicationTypeValues.USB_CDC, d.Get<TDAProxy>("p").Configuration.CommunicationType);
-				Assert.Contains("<Item name=\"BAUDRATE\" value=\"38400\" />", d.Get<TDAProxy>("p").ToXml());
+				Assert.Equal(TDAProxy.Config.CommunicationTypeValues.USB_CDC, d.Get<TDAProxy>("tdaProxy").Configuration.CommunicationType);
+				Assert.Contains("<Item name=\"BAUDRATE\" value=\"38400\" />", d.Get<TDAProxy>("tdaProxy").ToXml());
 			}
 		}
 
