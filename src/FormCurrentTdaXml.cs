@@ -8,7 +8,7 @@ namespace RbaCommunicationConfiguration
 	/// </summary>
 	internal class FormCurrentTdaXml : Form
 	{
-		public FormCurrentTdaXml(TDAProxy p)
+		public FormCurrentTdaXml(TDAProxy tdaProxy)
 		{
 			Button buttonClose = new Button { Text = "Close", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
 			TextBox textBoxXml = new TextBox
@@ -19,7 +19,7 @@ namespace RbaCommunicationConfiguration
 				WordWrap = false,
 				Dock = DockStyle.Fill,
 				Font = new Font(FontFamily.GenericMonospace, 9f),
-				Text = p.ToXml()
+				Text = tdaProxy.ToXml()
 			};
 			Controls.Add(textBoxXml);
 			Controls.Add(buttonClose);
