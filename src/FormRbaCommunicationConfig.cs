@@ -2664,7 +2664,7 @@ namespace RbaCommunicationConfiguration
 				return;
 			}
 
-			string title = ((overrideTitle == null)) ? control.Text : overrideTitle;
+			string title = (overrideTitle == null) ? control.Text : overrideTitle;
 			if (toolTipText == null)
 			{
 				toolTipText = control.Text;
